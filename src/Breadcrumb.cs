@@ -109,6 +109,9 @@ namespace Breadcrumb
 
         RadBreadcrumb breadcrumb;
 
+        // The container whose layout update is awaited, so a later change can detach from it.
+        UIElement container;
+
         public CustomControl()
         {
         }
@@ -141,19 +144,26 @@ namespace Breadcrumb
             // change.
             this.breadcrumb = sender as RadBreadcrumb;
 
+            // A container still waiting from an earlier change is let go, so only the newest waits.
+            if (this.container != null)
+            {
+                this.container.LayoutUpdated -= this.OnCurrentContainerLayoutUpdated;
+            }
+
             //Wait for the layout update to let the visual part load
             if (this.breadcrumb != null && this.breadcrumb.CurrentContainer != null)
             {
                 // The handler runs at most once per subscription, because it unsubscribes itself
                 // on its first call.
+                this.container = this.breadcrumb.CurrentContainer;
                 this.breadcrumb.CurrentContainer.LayoutUpdated += this.OnCurrentContainerLayoutUpdated;
             }
         }
 
         private void OnCurrentContainerLayoutUpdated(object sender, EventArgs e)
         {
-            // Re-reads CurrentContainer instead of using sender, so if the current item changed
-            // again, the handler detaches from the newest container.
+            // Re-reads CurrentContainer instead of using sender; an earlier container was already
+            // let go when the current item changed again, so the newest is the only one subscribed.
             if (this.breadcrumb != null && this.breadcrumb.CurrentContainer != null)
             {
                 //Unsubscribe from the event
